@@ -1,6 +1,5 @@
 using GameJolt.API;
 using GameJolt.API.Objects;
-using GameJolt.Requests;
 using TMPro;
 using UnityEngine;
 
