@@ -23,9 +23,8 @@ public class Move
     transform.position = new Vector3(0, 0, -10);
     directionH = MovingH.NO;
     directionV = MovingV.NO;
-    // Only the vertical step is reset here; moveLeftH keeps the value it had when the last game
-    // ended.
     moveLeftV = 1;
+    moveLeftH = 1;
 
   }
 
