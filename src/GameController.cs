@@ -70,6 +70,7 @@ public class GameController : MonoBehaviour
     // calls InitGame again.
     CurrentGameState = GAMESTATE.DEAD;
     UpdateGui();
+    Scores.Get(UpdateScore, GAMEJOLTHIGHSCORELISTID, 10);
   }
 
   private float boxesPosition;
@@ -90,7 +91,7 @@ public class GameController : MonoBehaviour
   {
     if (CurrentGameState != GAMESTATE.PLAYING)
     {
-      highScoreText.transform.parent.gameObject.SetActive(false);
+      highScoreText.transform.parent.gameObject.SetActive(true);
       playButton.gameObject.SetActive(true);
       return;
     }
@@ -248,6 +249,7 @@ public class GameController : MonoBehaviour
       CurrentGameState = GAMESTATE.DEAD;
       // slow everything down a bit
       MusicSource.pitch = Time.timeScale = 0.75f;
+      Scores.Get(UpdateScore, GAMEJOLTHIGHSCORELISTID, 10);
     }
     if (other.transform.tag == "PowerUp")
     {
