@@ -24,10 +24,7 @@ while ((line = Console.ReadLine()) != null)
   else if (words.Length == 2 && words[0] == "key" && Enum.TryParse(argument, true, out KeyCode key) && key.ToString().Equals(argument, StringComparison.OrdinalIgnoreCase))
     Input.keys.Add(key);
   else if (words.Length == 2 && words[0] == "click" && int.TryParse(argument, out int n) && n >= 0 && n < 9)
-  {
-    Input.mouseDown = true;
-    Input.mousePosition = game.boxes[n].transform.position;
-  }
+    scene.Click(n);
   else if (!(words.Length == 2 && words[0] == "wait" && int.TryParse(argument, out frames)))
     continue;
   for (int i = 0; i < frames; i++)

@@ -76,6 +76,13 @@ public class Scene
         field.SetValue(game, new AudioClip { name = field.Name });
   }
 
+  // A left click on box N in the next frame, as the host feeds it.
+  public void Click(int box)
+  {
+    Input.mouseDown = true;
+    Input.mousePosition = game.boxes[box].transform.position;
+  }
+
   static TextMeshProUGUI Text(string name, GameObject parent)
   {
     TextMeshProUGUI text = new GameObject(name).AddComponent<TextMeshProUGUI>();

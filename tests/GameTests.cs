@@ -43,8 +43,7 @@ public class GameTests
 
   void Click(int box)
   {
-    Input.mouseDown = true;
-    Input.mousePosition = game.boxes[box].transform.position;
+    scene.Click(box);
     Host.Frame();
   }
 

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's clock, input, random numbers and physics queries.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -73,7 +72,7 @@ namespace UnityEngine
 
     internal static List<Collider> Colliders()
     {
-      return GameObject.scene.Where(go => go.activeSelf).SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+      return GameObject.InScene<Collider>().FindAll(c => c.enabled);
     }
   }
 }

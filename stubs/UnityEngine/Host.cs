@@ -39,7 +39,7 @@ namespace UnityEngine
     {
       Time.deltaTime = Time.timeScale / 60;
       Time.time += Time.deltaTime;
-      List<MonoBehaviour> behaviours = GameObject.scene.Where(go => go.activeSelf).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+      List<MonoBehaviour> behaviours = GameObject.InScene<MonoBehaviour>();
       foreach (MonoBehaviour behaviour in behaviours)
         if (started.Add(behaviour))
           Send(behaviour, "Start");

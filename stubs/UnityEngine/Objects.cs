@@ -110,6 +110,12 @@ namespace UnityEngine
       return components.Find(type.IsInstanceOfType);
     }
 
+    // The components of type T on active scene objects.
+    internal static List<T> InScene<T>()
+    {
+      return scene.Where(go => go.activeSelf).SelectMany(go => go.components.OfType<T>()).ToList();
+    }
+
     public static GameObject[] FindGameObjectsWithTag(string tag)
     {
       return scene.Where(go => go.activeSelf && go.tag == tag).ToArray();
@@ -200,8 +206,9 @@ namespace UnityEngine
             return null;
           continue;
         }
-        enter = Math.Max(enter, Math.Min((low - origin) / direction, (high - origin) / direction));
-        exit = Math.Min(exit, Math.Max((low - origin) / direction, (high - origin) / direction));
+        float toLow = (low - origin) / direction, toHigh = (high - origin) / direction;
+        enter = Math.Max(enter, Math.Min(toLow, toHigh));
+        exit = Math.Min(exit, Math.Max(toLow, toHigh));
       }
       return enter > 0 && enter <= exit ? enter : null;
     }
