@@ -110,7 +110,8 @@ public class GameController : MonoBehaviour
         powerUpCount -= 1;
         for (int i = 0; i < boxes.Length; i++)
         {
-          ((ABox)boxes[i].GetComponent(typeof(ABox))).Remove();
+          if (((ABox)boxes[i].GetComponent(typeof(ABox))).state != BOXSTATE.REMOVING)
+            ((ABox)boxes[i].GetComponent(typeof(ABox))).Remove();
         }
 
         for (int i = 0; i < 3; i++)
