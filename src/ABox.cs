@@ -26,7 +26,7 @@ internal class ABox : MonoBehaviour
       case BOXSTATE.VOID:
         break;
       case BOXSTATE.CLICKED:
-        PLayClickedAnimation();
+        PlayClickedAnimation();
         break;
       // REMOVE lasts a single frame: Remove moves to REMOVING, so the sound and the effect happen
       // once per removal.
@@ -61,7 +61,7 @@ internal class ABox : MonoBehaviour
   /// Runs every frame while selected, so the box keeps spinning until Restart resets its rotation
   /// and scale.
   /// </summary>
-  private void PLayClickedAnimation()
+  private void PlayClickedAnimation()
   {
     transform.Rotate(0,Time.deltaTime * 500, 0);
     transform.localScale = new Vector3(0.75f, 1, 0.75f);
