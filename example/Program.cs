@@ -47,7 +47,7 @@ void Print()
     Console.WriteLine("popup " + popup.GetComponent<TextMeshProUGUI>().text.Replace("\r\n", " "));
   Console.WriteLine("boxes at depth " + game.BoxHolder.transform.position.z.ToString("0.0") + " (colour, [selected], . removed)");
   for (int row = 0; row < 3; row++)
-    Console.WriteLine(string.Concat(game.boxes.Skip(row * 3).Take(3).Select(box => Box((ABox)box.GetComponent(typeof(ABox))))));
+    Console.WriteLine(string.Concat(game.boxes.Skip(row * 3).Take(3).Select(box => Box(box.GetComponent<ABox>()))));
   Console.WriteLine("player " + XY(game.transform.position));
   foreach (GameObject powerUp in GameObject.FindGameObjectsWithTag("PowerUp"))
     Console.WriteLine("power-up " + XY(powerUp.transform.position) + " at depth " + powerUp.transform.position.z.ToString("0.0"));

@@ -100,7 +100,7 @@ internal class ABox : MonoBehaviour
     audioPosition.z = -8;
     AudioSource.PlayClipAtPoint(boxRemovalSound, audioPosition);
 
-    GameObject effect = (GameObject)Instantiate(removalEffect);
+    GameObject effect = Instantiate(removalEffect);
     effect.transform.position = transform.position;
     Destroy(effect, 1);
 

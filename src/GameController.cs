@@ -110,8 +110,8 @@ public class GameController : MonoBehaviour
         powerUpCount -= 1;
         for (int i = 0; i < boxes.Length; i++)
         {
-          if (((ABox)boxes[i].GetComponent(typeof(ABox))).state != BOXSTATE.REMOVING)
-            ((ABox)boxes[i].GetComponent(typeof(ABox))).Remove();
+          if (boxes[i].GetComponent<ABox>().state != BOXSTATE.REMOVING)
+            boxes[i].GetComponent<ABox>().Remove();
         }
 
         for (int i = 0; i < 3; i++)
@@ -147,8 +147,8 @@ public class GameController : MonoBehaviour
       board.SetupBoard(level >= 8 ? 8 : level);
       for (int i = 0; i < 9; i++)
       {
-        ((ABox)boxes[i].GetComponent(typeof(ABox))).Restart();
-        ((ABox)boxes[i].GetComponent(typeof(ABox))).colorIndex = board.TheBoard[i];
+        boxes[i].GetComponent<ABox>().Restart();
+        boxes[i].GetComponent<ABox>().colorIndex = board.TheBoard[i];
         boxes[i].GetComponent<Renderer>().material.SetTexture("_MainTex", textures[board.TheBoard[i]]);
         firstClicked = null;
       }
@@ -167,8 +167,8 @@ public class GameController : MonoBehaviour
 
       powerUpSpawnTime = UnityEngine.Random.Range(5f, 10f);
 
-      GameObject powerUpObj = (GameObject)Instantiate(powerUpPrefab);
-      PowerUpScript pps = ((PowerUpScript)powerUpObj.GetComponent(typeof(PowerUpScript)));
+      GameObject powerUpObj = Instantiate(powerUpPrefab);
+      PowerUpScript pps = powerUpObj.GetComponent<PowerUpScript>();
       pps.speed = speed;
 
     }
@@ -290,16 +290,16 @@ public class GameController : MonoBehaviour
       if (firstClicked == null) // this is the first time we have clicked on a block
       {
         firstClicked = clicked;
-        ((ABox) firstClicked.GetComponent(typeof(ABox))).Clicked();
+        firstClicked.GetComponent<ABox>().Clicked();
         return;
       }
       if (clicked == firstClicked) // Don't click on the same block twice!
         return;
 
-      if (((ABox)clicked.GetComponent(typeof(ABox))).colorIndex == ((ABox)firstClicked.GetComponent(typeof(ABox))).colorIndex) // We have a match!
+      if (clicked.GetComponent<ABox>().colorIndex == firstClicked.GetComponent<ABox>().colorIndex) // We have a match!
       {
-        ((ABox) clicked.GetComponent(typeof(ABox))).Remove();
-        ((ABox) firstClicked.GetComponent(typeof(ABox))).Remove();
+        clicked.GetComponent<ABox>().Remove();
+        firstClicked.GetComponent<ABox>().Remove();
         firstClicked = null;       
         // The earlier the match, the more it scores. For example, level 2 with the boxes at 40 and
         // the multiplier at 3 gives 2*50*3 = 300.
@@ -335,9 +335,9 @@ public class GameController : MonoBehaviour
       }
       else // No match, move firstclicked
       {
-        ((ABox) firstClicked.GetComponent(typeof(ABox))).Restart();
+        firstClicked.GetComponent<ABox>().Restart();
         firstClicked = clicked;
-        ((ABox) clicked.GetComponent(typeof(ABox))).Clicked();
+        clicked.GetComponent<ABox>().Clicked();
       }
     }
   }
@@ -405,9 +405,9 @@ public class GameController : MonoBehaviour
       temp.z = boxesPosition;
       boxes[i].transform.position = temp;
 
-      ((ABox)boxes[i].GetComponent(typeof(ABox))).Restart();
+      boxes[i].GetComponent<ABox>().Restart();
 
-      ((ABox)boxes[i].GetComponent(typeof(ABox))).colorIndex = board.TheBoard[i];
+      boxes[i].GetComponent<ABox>().colorIndex = board.TheBoard[i];
       boxes[i].GetComponent<Renderer>().material.SetTexture("_MainTex", textures[board.TheBoard[i]]);
     }
 

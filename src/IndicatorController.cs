@@ -17,7 +17,7 @@ public class IndicatorController : MonoBehaviour
 
     for (int i = 0; i < maxIndicators; i++)
     {
-      MultiplyerIndicatorScript mis = (MultiplyerIndicatorScript)GameObject.Instantiate(Multiplyerprefab);
+      MultiplyerIndicatorScript mis = GameObject.Instantiate(Multiplyerprefab);
       mis.transform.SetParent(transform);
       indicators[i] = mis;
     }

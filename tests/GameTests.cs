@@ -50,7 +50,7 @@ public class GameTests
   // A power-up that meets the player.
   void PickUp()
   {
-    GameObject powerUp = (GameObject)UnityEngine.Object.Instantiate(game.powerUpPrefab);
+    GameObject powerUp = UnityEngine.Object.Instantiate(game.powerUpPrefab);
     Host.Frame();
     powerUp.transform.position = game.transform.position;
     Frames(2);
@@ -58,7 +58,7 @@ public class GameTests
 
   ABox Box(int n)
   {
-    return (ABox)game.boxes[n].GetComponent(typeof(ABox));
+    return game.boxes[n].GetComponent<ABox>();
   }
 
   bool Removed(int n)

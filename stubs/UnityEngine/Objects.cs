@@ -16,9 +16,9 @@ namespace UnityEngine
     /// Clones a prefab, or a component's object, into the scene with copies of its components, and
     /// returns the clone or the clone's component. Children are not cloned.
     /// </summary>
-    public static Object Instantiate(Object original)
+    public static T Instantiate<T>(T original) where T : Object
     {
-      GameObject source = original as GameObject ?? ((Component)original).gameObject;
+      GameObject source = original as GameObject ?? (original as Component).gameObject;
       GameObject copy = new GameObject(source.name + "(Clone)");
       copy.tag = source.tag;
       copy.SetActive(source.activeSelf);
@@ -31,7 +31,7 @@ namespace UnityEngine
       }
       copy.transform = copy.GetComponent<Transform>();
       copy.transform.parent = null;
-      return original is GameObject ? copy : copy.GetComponent(original.GetType());
+      return (T)(original is GameObject ? copy : (Object)copy.GetComponent(original.GetType()));
     }
 
     /// <summary>
@@ -57,11 +57,6 @@ namespace UnityEngine
     public T GetComponent<T>()
     {
       return gameObject.GetComponent<T>();
-    }
-
-    public Component GetComponent(Type type)
-    {
-      return gameObject.GetComponent(type);
     }
   }
 
