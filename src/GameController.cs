@@ -167,9 +167,7 @@ public class GameController : MonoBehaviour
 
       powerUpSpawnTime = UnityEngine.Random.Range(5f, 10f);
 
-      GameObject powerUpObj = Instantiate(powerUpPrefab);
-      PowerUpScript pps = powerUpObj.GetComponent<PowerUpScript>();
-      pps.speed = speed;
+      Instantiate(powerUpPrefab).GetComponent<PowerUpScript>().speed = speed;
 
     }
 
@@ -223,14 +221,14 @@ public class GameController : MonoBehaviour
 
   private void UpdateScore(Score[] scores)
   {
-    string st = string.Empty;
+    string table = string.Empty;
     for (int i = 0; i < scores.Length; i++)
     {
       // Each line reads as rank (two digits), score (eight digits) and player name, with ranks
       // starting at 00.
-      st += i.ToString("d2") + " - " + scores[i].Value.ToString("d8") +" - "+ scores[i].PlayerName+"\n";
+      table += i.ToString("d2") + " - " + scores[i].Value.ToString("d8") +" - "+ scores[i].PlayerName+"\n";
     }
-    highScoreText.text = st;
+    highScoreText.text = table;
   }
 
   void PlaySFX(AudioClip ac)
@@ -393,15 +391,10 @@ public class GameController : MonoBehaviour
     board.SetupBoard(level);
 
     /*reset the position of the boxes*/
-    Vector3 temp;
-    temp = new Vector3();
-    temp.x = 0;
-    temp.y = 0;
-    temp.z = boxesPosition;
-    BoxHolder.transform.position = temp;
+    BoxHolder.transform.position = new Vector3(0, 0, boxesPosition);
     for (int i = 0; i < 9; i++)
     {
-      temp = boxes[i].transform.position;
+      Vector3 temp = boxes[i].transform.position;
       temp.z = boxesPosition;
       boxes[i].transform.position = temp;
 
@@ -419,8 +412,7 @@ public class GameController : MonoBehaviour
     SFXLevel20Played = false;
 
     /* Destroy the power ups*/
-    GameObject[] gos = GameObject.FindGameObjectsWithTag("PowerUp");
-    foreach (var go in gos)
+    foreach (var go in GameObject.FindGameObjectsWithTag("PowerUp"))
       DestroyImmediate(go);
     LastPowerUpSpawntime = Time.time;
     powerUpSpawnTime = UnityEngine.Random.Range(5f, 10f);
@@ -432,14 +424,14 @@ public class GameController : MonoBehaviour
   /// </summary>
   void MixTextures()
   {
-    System.Collections.Generic.List<Texture> tmps = new System.Collections.Generic.List<Texture>();
-    System.Collections.Generic.List<Texture> temp = new System.Collections.Generic.List<Texture>(textures);
+    System.Collections.Generic.List<Texture> mixed = new System.Collections.Generic.List<Texture>();
+    System.Collections.Generic.List<Texture> left = new System.Collections.Generic.List<Texture>(textures);
     for (int index = 0; index < 8; index++)
     {
-      int ri = UnityEngine.Random.Range(0, temp.Count);
-      tmps.Add(temp[ri]);
-      temp.RemoveAt(ri);
+      int pick = UnityEngine.Random.Range(0, left.Count);
+      mixed.Add(left[pick]);
+      left.RemoveAt(pick);
     }
-    textures = tmps.ToArray();
+    textures = mixed.ToArray();
   }
 }
