@@ -23,7 +23,7 @@ while ((line = Console.ReadLine()) != null)
     scene.playToggle.Exit();
   else if (words.Length == 2 && words[0] == "key" && Enum.TryParse(argument, true, out KeyCode key) && key.ToString().Equals(argument, StringComparison.OrdinalIgnoreCase))
     Input.keys.Add(key);
-  else if (words.Length == 2 && words[0] == "click" && int.TryParse(argument, out int n) && n >= 0 && n < 9)
+  else if (words.Length == 2 && words[0] == "click" && int.TryParse(argument, out int n) && n >= 0 && n < game.boxes.Length)
     scene.Click(n);
   else if (!(words.Length == 2 && words[0] == "wait" && int.TryParse(argument, out frames)))
     continue;

@@ -26,7 +26,7 @@ public class Scene
     effect.AddComponent<Renderer>();
     effect.AddComponent<Fadeout>();
     // Box N is in row N/3 from the top and column N%3 from the left.
-    for (int n = 0; n < 9; n++)
+    for (int n = 0; n < game.boxes.Length; n++)
     {
       GameObject box = new GameObject("Box" + n) { tag = "Box" };
       box.transform.SetParent(game.BoxHolder.transform);
@@ -59,7 +59,7 @@ public class Scene
     game.levelIndicatorText = Text("LevelText", null);
     game.speedIndicatorMask = new GameObject("SpeedBar").AddComponent<RectTransform>();
     game.powerUpIndicator = new GameObject[3];
-    for (int i = 0; i < 3; i++)
+    for (int i = 0; i < game.powerUpIndicator.Length; i++)
       game.powerUpIndicator[i] = new GameObject("PowerUpIndicator" + i);
     game.highScoreText = Text("HighScoreText", new GameObject("HighScorePanel"));
     game.informationText = new GameObject("InformationText");
@@ -69,7 +69,7 @@ public class Scene
     playToggle.enterColor = new Color(1, 0.8f, 0);
     playToggle.exitColor = new Color(1, 1, 1);
 
-    for (int i = 0; i < 8; i++)
+    for (int i = 0; i < game.textures.Length; i++)
       game.textures[i] = new Texture { name = "Texture" + i };
     foreach (FieldInfo field in typeof(GameController).GetFields())
       if (field.FieldType == typeof(AudioClip))

@@ -114,7 +114,7 @@ public class GameController : MonoBehaviour
             boxes[i].GetComponent<ABox>().Remove();
         }
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < powerUpIndicator.Length; i++)
         {
           if (i < powerUpCount) powerUpIndicator[i].SetActive(true);
           else powerUpIndicator[i].SetActive(false);
@@ -145,7 +145,7 @@ public class GameController : MonoBehaviour
       level++;
       // Board.SetupBoard ignores values above 8, so the level is capped at eight colours.
       board.SetupBoard(level >= 8 ? 8 : level);
-      for (int i = 0; i < 9; i++)
+      for (int i = 0; i < boxes.Length; i++)
       {
         boxes[i].GetComponent<ABox>().Restart();
         boxes[i].GetComponent<ABox>().colorIndex = board.TheBoard[i];
@@ -392,7 +392,7 @@ public class GameController : MonoBehaviour
 
     /*reset the position of the boxes*/
     BoxHolder.transform.position = new Vector3(0, 0, boxesPosition);
-    for (int i = 0; i < 9; i++)
+    for (int i = 0; i < boxes.Length; i++)
     {
       Vector3 temp = boxes[i].transform.position;
       temp.z = boxesPosition;
